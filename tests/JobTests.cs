@@ -97,6 +97,8 @@ namespace Tests
                 Assert.True(reader.Read());
                 Assert.Equal("Ann", reader["Name"]);
             }
+            // Loading a table reads only the first result set, so the reader must still be closed.
+            Assert.Equal(1, GetDataTableFromQuery("TwoResults", "StoredProcedure").Rows[0]["First"]);
             // The pool holds one connection, so this runs only if closing the readers freed it.
             Assert.Equal("1", ExecuteScalar("Person_Count"));
         }

@@ -95,7 +95,10 @@ namespace CommonLibrary
         protected static DataTable GetDataTableFromQuery(string Query, string QueryType)
         {
             DataTable dt = new DataTable();
-            dt.Load(DataBaseUtility.SQLUtility.Current.GetDataReaderForQueryCommandType(Query, QueryType));
+            using (IDataReader reader = DataBaseUtility.SQLUtility.Current.GetDataReaderForQueryCommandType(Query, QueryType))
+            {
+                dt.Load(reader);
+            }
             return dt;
         }
 

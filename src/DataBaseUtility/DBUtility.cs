@@ -101,9 +101,11 @@ namespace DataBaseUtility
         public virtual DataTable GetDataTable(string query)
         {
             DataTable dt = new DataTable();
-            // The reader is handed to Load and not disposed here; Load closes it once the last
-            // result set has been read.
-            dt.Load(defaultDatabase.ExecuteReader(CommandType.StoredProcedure, query));
+            // Load reads only the first result set, so the reader is disposed here.
+            using (IDataReader reader = defaultDatabase.ExecuteReader(CommandType.StoredProcedure, query))
+            {
+                dt.Load(reader);
+            }
 
             return dt;
         }
@@ -117,15 +119,24 @@ namespace DataBaseUtility
             switch (commandType)
             {
                 case "StoredProcedure":
-                    dt.Load(defaultDatabase.ExecuteReader(CommandType.StoredProcedure, query));
+                    using (IDataReader reader = defaultDatabase.ExecuteReader(CommandType.StoredProcedure, query))
+                    {
+                        dt.Load(reader);
+                    }
                     break;
 
                 case "TableDirect":
-                    dt.Load(defaultDatabase.ExecuteReader(CommandType.TableDirect, query));
+                    using (IDataReader reader = defaultDatabase.ExecuteReader(CommandType.TableDirect, query))
+                    {
+                        dt.Load(reader);
+                    }
                     break;
 
                 case "Text":
-                    dt.Load(defaultDatabase.ExecuteReader(CommandType.Text, query));
+                    using (IDataReader reader = defaultDatabase.ExecuteReader(CommandType.Text, query))
+                    {
+                        dt.Load(reader);
+                    }
                     break;
             }
             return dt;
@@ -138,7 +149,10 @@ namespace DataBaseUtility
         public DataTable GetDataTable(string procedureName, params object[] parameters)
         {
             DataTable dt = new DataTable();
-            dt.Load(defaultDatabase.ExecuteReader(procedureName, parameters));
+            using (IDataReader reader = defaultDatabase.ExecuteReader(procedureName, parameters))
+            {
+                dt.Load(reader);
+            }
 
             return dt;
         }
