@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Data;
-using System.Linq;
 
 namespace CommonLibrary
 {
@@ -20,7 +19,7 @@ namespace CommonLibrary
             // values.
             Object[] param = new Object[parameters.Count];
             //foreach on arraylist
-            foreach (Object obj in parameters.Cast<object>())
+            foreach (Object obj in parameters)
             {
                 param[i] = obj;
                 i++;

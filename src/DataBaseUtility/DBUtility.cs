@@ -384,8 +384,7 @@ namespace DataBaseUtility
             {
                 var cmd = defaultDatabase.GetStoredProcCommand(procedureName, parameters);
                 defaultDatabase.ExecuteNonQuery(cmd);
-                object returnValue = defaultDatabase.GetParameterValue(cmd, "");
-                return returnValue;
+                return defaultDatabase.GetParameterValue(cmd, "");
             }
             catch (Exception ex)
             {
